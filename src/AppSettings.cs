@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using System.Configuration;
+
+namespace AODD {
+    class AppSettings {
+        /// <summary>
+        /// Lists the values by index only, not by key.
+        /// </summary>
+        public static void showAppSettings() {
+            System.Collections.Specialized.NameValueCollection appSettings =
+                    ConfigurationManager.AppSettings;
+
+            for (int i = 0; i < appSettings.Count; i++) {
+                Console.WriteLine("Nr.{0} - Wert: {1}", i, appSettings[i]);
+            }
+        }
+
+
+        public static string getSetting(String key) {
+            return ConfigurationManager.AppSettings[key];
+        }
+
+        /// <summary>
+        /// Adds the key only when it is absent and returns false otherwise, so an existing value is
+        /// never overwritten. Saving writes to the executable's own config file.
+        /// </summary>
+        public static bool addSetting(String key, String value) {
+            Configuration Cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            if (!Cfg.AppSettings.Settings.AllKeys.Contains(key)) {
+                Cfg.AppSettings.Settings.Add(key, value);
+                Cfg.Save(ConfigurationSaveMode.Modified);
+                // Without this refresh, getSetting would keep returning the values cached before
+                // the save.
+                ConfigurationManager.RefreshSection("appSettings");
+                return true;
+            }
+            return false;
+
+        }
+    }
+}
