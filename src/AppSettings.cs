@@ -17,8 +17,13 @@ namespace AODD {
         }
 
 
+        /// <summary>
+        /// Reads the config file itself: under Mono, RefreshSection does not reload the appSettings
+        /// that ConfigurationManager has cached, so a character added later would not be found.
+        /// </summary>
         public static string getSetting(String key) {
-            return ConfigurationManager.AppSettings[key];
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key];
+            return setting == null ? null : setting.Value;
         }
 
         /// <summary>

@@ -245,7 +245,8 @@ namespace AODD {
 		/// read through AppSettings.getSetting.
 		/// </summary>
 		private void updateCharCombo() {
-			NameValueCollection appSettings = ConfigurationManager.AppSettings;
+			// Read from the file, since Mono's RefreshSection keeps the cached appSettings.
+			KeyValueConfigurationCollection appSettings = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings;
 			comChars.Items.Clear();
 			foreach(string key in appSettings.AllKeys) {
 				comChars.Items.Add(key);
@@ -1208,6 +1209,7 @@ namespace AODD {
 				autoAssignPets = settings.AutoAssignPets;
 				playRespawnSound = settings.RespawnSound;
 				respawnSoundSec = settings.RespawnSoundSec;
+				respawnSound = new AudioPlayer(scriptPath + "../cd_image/sound/sfx/player/atrox_male_military_inc_01.wav");
 				createStandardScripts();
 			}
 		}
