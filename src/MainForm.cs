@@ -1805,6 +1805,8 @@ namespace AODD {
 						this.setRespawnTime(lvi);
 					} else {
 						e.NewValue = CheckState.Unchecked;
+						// Mono keeps the tick whatever NewValue says, so it is taken back afterwards.
+						this.BeginInvoke(new MethodInvoker(delegate { lvi.Checked = false; }));
 						lvi.SubItems[2].Text = "--:--:--";
 						lvi.SubItems[5].Text = "--:--:--";
 					}

@@ -15,7 +15,7 @@ namespace AODD {
 		/// site, or an answer that is no version number, is ignored.
 		/// </summary>
 		public Thread check(string version) {
-			string url = new AODD.Properties.Settings().UpdateUrl;
+			string url = Url;
 			Thread checkThread = new Thread(delegate() { compare(url, version); });
 			checkThread.IsBackground = true;
 			checkThread.Start();
@@ -36,6 +36,13 @@ namespace AODD {
 				}
 			} catch(Exception) {
 			}
+		}
+
+		/// <summary>
+		/// Where the number is published: the setting UpdateUrl of the program's config file.
+		/// </summary>
+		protected virtual string Url {
+			get { return new AODD.Properties.Settings().UpdateUrl; }
 		}
 
 		protected virtual void tell(string newest, string running) {
