@@ -59,7 +59,7 @@ namespace AODD {
 			this.textBoxHelp.ReadOnly = true;
 			this.textBoxHelp.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.textBoxHelp.Size = new System.Drawing.Size(560, 400);
-			this.textBoxHelp.TabIndex = 0;
+			this.textBoxHelp.TabIndex = 1;
 			// 
 			// btnClose
 			// 
@@ -68,7 +68,7 @@ namespace AODD {
 			this.btnClose.Location = new System.Drawing.Point(497, 420);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(75, 23);
-			this.btnClose.TabIndex = 1;
+			this.btnClose.TabIndex = 0;
 			this.btnClose.Text = "Close";
 			this.btnClose.UseVisualStyleBackColor = true;
 			// 

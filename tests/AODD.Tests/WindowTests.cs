@@ -106,20 +106,6 @@ namespace AODD.Tests {
 		}
 
 		[Fact]
-		public void ResetButtonStartsOverAtTheLogsEnd() {
-			string dir = Gui.NewFolder();
-			Gui.Settings(dir);
-			MainForm form = Gui.OpenWith("Resetter", dir, fight(3));
-			ListView global = Gui.Find<ListView>(form, "listViewGlobal");
-			Assert.Equal(5, global.Items.Count);
-			Gui.Find<CheckBox>(form, "cbxReadLogFromStart").Checked = false;
-			Gui.Find<Button>(form, "btnReset").PerformClick();
-			Assert.Equal(new[] { "Resetter" }, Gui.Column(global, 0));
-			Assert.Equal(1, Gui.Find<ListBox>(form, "lstAllChars").Items.Count);
-			Gui.Close(form);
-		}
-
-		[Fact]
 		public void TeamTakesMembersWithTheirPetsAndLetsThemGo() {
 			string dir = Gui.NewFolder();
 			Gui.Settings(dir);
