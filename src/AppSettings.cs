@@ -21,8 +21,12 @@ namespace AODD {
         /// Reads the config file itself: under Mono, RefreshSection does not reload the appSettings
         /// that ConfigurationManager has cached, so a character added later would not be found.
         /// </summary>
+        public static KeyValueConfigurationCollection getSettings() {
+            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings;
+        }
+
         public static string getSetting(String key) {
-            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key];
+            KeyValueConfigurationElement setting = getSettings()[key];
             return setting == null ? null : setting.Value;
         }
 

@@ -169,6 +169,7 @@ namespace AODD {
 		private Dictionary<string, bool> chatChanged;
 		private string               currentChannel  = "";
 		private AudioPlayer          respawnSound;
+		private const string         RESPAWN_SOUND_FILE = "../cd_image/sound/sfx/player/atrox_male_military_inc_01.wav";
 
 		public MainForm() {
 			InitializeComponent();
@@ -195,7 +196,7 @@ namespace AODD {
 			respawnSoundSec  = settings.RespawnSoundSec;
 			// The alert sound path is resolved relative to the script path, so changing ScriptPath
 			// in settings alters where the sound is looked up.
-			respawnSound     = new AudioPlayer(scriptPath+ "../cd_image/sound/sfx/player/atrox_male_military_inc_01.wav");
+			respawnSound     = new AudioPlayer(scriptPath + RESPAWN_SOUND_FILE);
 			// Rankings sort descending on column 2, the sum column. The kill list sorts ascending
 			// on column 6, the full respawn timestamp, so the next respawn comes first.
 			listViewGlobal.ListViewItemSorter    = new ListViewComparer( 2, SortOrder.Descending);
@@ -245,8 +246,7 @@ namespace AODD {
 		/// read through AppSettings.getSetting.
 		/// </summary>
 		private void updateCharCombo() {
-			// Read from the file, since Mono's RefreshSection keeps the cached appSettings.
-			KeyValueConfigurationCollection appSettings = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings;
+			KeyValueConfigurationCollection appSettings = AppSettings.getSettings();
 			comChars.Items.Clear();
 			foreach(string key in appSettings.AllKeys) {
 				comChars.Items.Add(key);
@@ -1209,7 +1209,7 @@ namespace AODD {
 				autoAssignPets = settings.AutoAssignPets;
 				playRespawnSound = settings.RespawnSound;
 				respawnSoundSec = settings.RespawnSoundSec;
-				respawnSound = new AudioPlayer(scriptPath + "../cd_image/sound/sfx/player/atrox_male_military_inc_01.wav");
+				respawnSound = new AudioPlayer(scriptPath + RESPAWN_SOUND_FILE);
 				createStandardScripts();
 			}
 		}
