@@ -152,6 +152,7 @@ namespace AODD {
                
         public void removePet(Character pet) {
             pets.Remove(pet);
+            lastChange = DateTime.Now.Ticks;
         }
         
         public ArrayList getPets() {

@@ -1099,7 +1099,7 @@ namespace AODD {
 				TreeNode n = (TreeNode)e.Data.GetData("TeamTreeNode");
 				Character c = data.getCharNull(n.Name);
 				if(lastDragHoverNode != n && c != null && !c.HasPets) {
-					treeViewTeam.Nodes.Remove(n);
+					n.Remove();
 					lastDragHoverNode.Nodes.Add(n);
 					if(lastDragHoverNode.Level == 0) {
 						if(c.IsPet) {

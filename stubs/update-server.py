@@ -2,7 +2,7 @@
 """Stand-in for the program's update server, which can't be had here: answers every GET on
 127.0.0.1 with the version number it is given, as the web site publishes the newest version.
 Usage: python3 stubs/update-server.py PORT VERSION
-Point the setting UpdateUrl (AODD.exe.config, userSettings) at http://127.0.0.1:PORT/version."""
+Point the setting UpdateUrl (AODD.exe.config, applicationSettings) at http://127.0.0.1:PORT/version."""
 import sys
 from http.server import BaseHTTPRequestHandler, HTTPServer
 

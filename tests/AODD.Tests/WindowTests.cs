@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -128,6 +129,32 @@ namespace AODD.Tests {
 			Gui.Find<Button>(form, "btnRemFromTeam").PerformClick();
 			Assert.False(tree.Nodes[0].Nodes.ContainsKey("Bob"));
 			Assert.False(team.Items.ContainsKey("Bob"));
+			Gui.Close(form);
+		}
+
+		[Fact]
+		public void PetDroppedOnAnotherMemberLeavesItsOldMaster() {
+			string dir = Gui.NewFolder();
+			Gui.Settings(dir);
+			MainForm form = Gui.OpenWith("Keeper", dir,
+				Gui.Line("Other hit by other", "Bob hit Leet for 1000 points of Projectile damage."),
+				Gui.Line("Other hit by other", "Fluffy hit Leet for 300 points of Melee damage."),
+				Gui.Line("Other Pets", "Bob's pet, Fluffy: Attacking Leet."),
+				Gui.Line("You hit other", "You hit Leet for 100 points of Melee damage."));
+			ListBox dealers = Gui.Find<ListBox>(form, "lstAllChars");
+			ListView team = Gui.OnTab<ListView>(form, "listViewTeam");
+			TreeView tree = Gui.Find<TreeView>(form, "treeViewTeam");
+			dealers.SelectedItem = dealers.Items.Cast<Character>().Single(c => c.Name == "Bob");
+			Gui.Find<Button>(form, "btnAddToTeam").PerformClick();
+			TreeNode fluffy = tree.Nodes[0].Nodes["Bob"].Nodes["Fluffy"];
+			Assert.True(Gui.Pump(() => team.Items.ContainsKey("Bob") && team.Items["Bob"].SubItems[2].Text == "1,300"));
+
+			typeof(MainForm).GetField("lastDragHoverNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, tree.Nodes[0].Nodes["Keeper"]);
+			typeof(TreeView).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
+				new object[] { new DragEventArgs(new DataObject("TeamTreeNode", fluffy), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
+			Assert.Empty(tree.Nodes[0].Nodes["Bob"].Nodes);
+			Assert.Same(fluffy, tree.Nodes[0].Nodes["Keeper"].Nodes["Fluffy"]);
+			Assert.True(Gui.Pump(() => team.Items["Bob"].SubItems[2].Text == "1,000" && team.Items["Keeper"].SubItems[2].Text == "400"));
 			Gui.Close(form);
 		}
 
