@@ -106,12 +106,13 @@ namespace AODD.Tests {
 			Gui.Close(form);
 		}
 
-		[Fact]
-		public void TeamTakesMembersWithTheirPetsAndLetsThemGo() {
-			string dir = Gui.NewFolder();
+		/// <summary>
+		/// Opens the window on Bob's 1000 and his pet Fluffy's 300, takes Bob into the team, and
+		/// waits until the pet line that comes next puts Fluffy under him.
+		/// </summary>
+		private static MainForm teamWithPet(string name, string dir) {
 			Gui.Settings(dir);
-			string log = dir + "Leader.log";
-			MainForm form = Gui.OpenWith("Leader", dir,
+			MainForm form = Gui.OpenWith(name, dir,
 				Gui.Line("Other hit by other", "Bob hit Leet for 1000 points of Projectile damage."),
 				Gui.Line("Other hit by other", "Fluffy hit Leet for 300 points of Melee damage."));
 			ListBox dealers = Gui.Find<ListBox>(form, "lstAllChars");
@@ -120,9 +121,17 @@ namespace AODD.Tests {
 			dealers.SelectedItem = dealers.Items.Cast<Character>().Single(c => c.Name == "Bob");
 			Gui.Find<Button>(form, "btnAddToTeam").PerformClick();
 			Assert.True(tree.Nodes[0].Nodes.ContainsKey("Bob"));
-			File.AppendAllText(log, Gui.Line("Other Pets", "Bob's pet, Fluffy: Attacking Leet.") + "\n");
+			File.AppendAllText(dir + name + ".log", Gui.Line("Other Pets", "Bob's pet, Fluffy: Attacking Leet.") + "\n");
 			Assert.True(Gui.Pump(() => tree.Nodes[0].Nodes["Bob"].Nodes.ContainsKey("Fluffy")));
 			Assert.True(Gui.Pump(() => team.Items.ContainsKey("Bob") && team.Items["Bob"].SubItems[2].Text == "1,300"));
+			return form;
+		}
+
+		[Fact]
+		public void TeamTakesMembersWithTheirPetsAndLetsThemGo() {
+			MainForm form = teamWithPet("Leader", Gui.NewFolder());
+			ListView team = Gui.Find<ListView>(form, "listViewTeam");
+			TreeView tree = Gui.Find<TreeView>(form, "treeViewTeam");
 			Assert.False(Gui.Find<ListView>(form, "listViewGlobal").Items.ContainsKey("Fluffy"));
 
 			tree.SelectedNode = tree.Nodes[0].Nodes["Bob"];
@@ -135,19 +144,11 @@ namespace AODD.Tests {
 		[Fact]
 		public void PetDroppedOnAnotherMemberLeavesItsOldMaster() {
 			string dir = Gui.NewFolder();
-			Gui.Settings(dir);
-			MainForm form = Gui.OpenWith("Keeper", dir,
-				Gui.Line("Other hit by other", "Bob hit Leet for 1000 points of Projectile damage."),
-				Gui.Line("Other hit by other", "Fluffy hit Leet for 300 points of Melee damage."),
-				Gui.Line("Other Pets", "Bob's pet, Fluffy: Attacking Leet."),
-				Gui.Line("You hit other", "You hit Leet for 100 points of Melee damage."));
-			ListBox dealers = Gui.Find<ListBox>(form, "lstAllChars");
-			ListView team = Gui.OnTab<ListView>(form, "listViewTeam");
+			MainForm form = teamWithPet("Keeper", dir);
+			ListView team = Gui.Find<ListView>(form, "listViewTeam");
 			TreeView tree = Gui.Find<TreeView>(form, "treeViewTeam");
-			dealers.SelectedItem = dealers.Items.Cast<Character>().Single(c => c.Name == "Bob");
-			Gui.Find<Button>(form, "btnAddToTeam").PerformClick();
+			File.AppendAllText(dir + "Keeper.log", Gui.Line("You hit other", "You hit Leet for 100 points of Melee damage.") + "\n");
 			TreeNode fluffy = tree.Nodes[0].Nodes["Bob"].Nodes["Fluffy"];
-			Assert.True(Gui.Pump(() => team.Items.ContainsKey("Bob") && team.Items["Bob"].SubItems[2].Text == "1,300"));
 
 			typeof(MainForm).GetField("lastDragHoverNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, tree.Nodes[0].Nodes["Keeper"]);
 			typeof(TreeView).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
