@@ -57,12 +57,11 @@ namespace AODD {
 
         /// <summary>
         /// The layout is [hitType, SUM/CNT/MIN/MAX, damage type], with the type index taken from
-        /// inputDmgTypes. critDmg and nanoDmg only cover the first 9 types, so a critical or nano
-        /// hit with a later type index would be out of range.
+        /// inputDmgTypes.
         /// </summary>
         private int[,,] wpnDmg = new int[2, 4, 22];
-        private int[,,] critDmg = new int[2, 4, 9];
-        private int[,,] nanoDmg = new int[2, 4, 9];
+        private int[,,] critDmg = new int[2, 4, 22];
+        private int[,,] nanoDmg = new int[2, 4, 22];
         /// <summary>
         /// The layout is [hitType, SUM/CNT, sum type], indexed by outputSumTypes. Slot 6 is the
         /// running total of every other slot.
@@ -445,7 +444,7 @@ namespace AODD {
                 int pos = Array.IndexOf(inputMissTypes, type.ToLower());
                 misses[GOT_HIT, pos] += 1;
                 //check if spec summary miss -> skip nano interruptions
-                if (pos > MISS_NORMAL && pos <= MISS_SPECIAL) {
+                if (pos > MISS_NORMAL && pos < MISS_SPECIAL) {
                     misses[GOT_HIT, MISS_SPECIAL] += 1;
                 }
                 misses[GOT_HIT, MISS_TOTAL] += 1;
@@ -618,7 +617,7 @@ namespace AODD {
 
             sb.Append("Critical:\n");
 
-            for (int i = 1; i < 9; i++) {
+            for (int i = 1; i < 18; i++) {
                 appendDmgInfo(sb, critDmg, hitType, i, "- ");
             }
 
@@ -766,9 +765,9 @@ namespace AODD {
             sb.Append(outputSumTypes[type]);
 
             sb.Append(": ").Append(dmg[hitType, SUM, type].ToString("#,##0")).Append(", # ").Append(dmg[hitType, CNT, type].ToString("#,##0"));
-            // The percentage always divides by own plus pet damage, so the pet total is also
-            // included for the taken side.
-            sb.Append(", ").Append(((float) dmg[hitType, SUM, type] / (sumDmg[hitType, SUM, 6] + petDmg[0]) * 100).ToString("0.##")).Append("%");
+            // The percentage of damage dealt divides by own plus pet damage; damage taken
+            // divides by own damage taken alone.
+            sb.Append(", ").Append(((float) dmg[hitType, SUM, type] / (sumDmg[hitType, SUM, 6] + (hitType == HIT ? petDmg[0] : 0)) * 100).ToString("0.##")).Append("%");
             if (type == 2) {
                 // The crit chance is crits divided by crits plus normal hits. For example, 25
                 // crits against 75 normal hits gives 25%.

@@ -41,7 +41,8 @@ namespace AODD {
             catch (FileNotFoundException) {
                  MessageBox.Show("Logfile not found:\n" + fileName, "DoomDump", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                 MessageBox.Show("Logfile could not be opened:\n" + fileName + "\n" + ex.Message, "DoomDump", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -53,7 +54,12 @@ namespace AODD {
         }
 
         public void seekEnd() {
-            this.sr.BaseStream.Seek(0, SeekOrigin.End);
+            // The reader's buffer still holds text from before the seek, so it is dropped too; the
+            // lock keeps the reader thread from reading in between.
+            lock (this.sr) {
+                this.sr.BaseStream.Seek(0, SeekOrigin.End);
+                this.sr.DiscardBufferedData();
+            }
         }
 
         /// <summary>
@@ -68,9 +74,16 @@ namespace AODD {
                 String line;
                 int readCount = 0;
                 while (running) {
-                    line = this.sr.ReadLine();
+                    lock (this.sr) {
+                        line = this.sr.ReadLine();
+                    }
                     if (line != null) {
-                        this.mainForm.parse(line);
+                        // A line that cannot be parsed is skipped, so the rest of the log is still
+                        // read.
+                        try {
+                            this.mainForm.parse(line);
+                        } catch (Exception) {
+                        }
                         readCount++;
                         if(readCount == 20000) {
                             Thread.Sleep(1200);
@@ -87,7 +100,12 @@ namespace AODD {
                         readCount = 0;
                     }
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                // stop clears running before kill aborts the thread, so only a failed read is
+                // reported.
+                if (running) {
+                    MessageBox.Show("Logfile could not be read:\n" + ex.Message, "DoomDump", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             } finally {
                 if (sr != null) {
                     sr.Close();

@@ -765,6 +765,12 @@ namespace AODD {
                         break;
                     }
 
+                    //2829608],"dd_pause"], dd_cont, dd_reset
+                    details = Regex.Match(splitResult[3], @"^(\d+)]dd_(pause|cont|reset)$");
+                    if (details.Success && splitResult[2] == "\"" + currentChar + "\"") {
+                        break;
+                    }
+
                     updateGeneralChat();
                     break;
 
@@ -881,10 +887,10 @@ namespace AODD {
 
         public String getKillStatistic() {
             StringBuilder sb = new StringBuilder();
-            // Active hours are whole seconds divided by 3600, so every per-hour figure is a total
-            // divided by these hours. For example, 30 kills in 5400 seconds gives 30 / 1.5 = 20
-            // per hour.
-            double timeActive = (getTotalSeconds() / 3600.0f);
+            // Every per-hour figure is a total divided by the active hours. For example, 30 kills
+            // in 5400 seconds gives 30 / 1.5 = 20 per hour. Active time starts above zero, so a
+            // fresh start shows 0 rather than dividing by zero.
+            double timeActive = getActiveTime().TotalHours;
 
             sb.Append("Statistics: Total / Per hour (est.)").Append("\n\n");
 

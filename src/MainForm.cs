@@ -160,7 +160,8 @@ namespace AODD {
 		private int                  diagramTick       = 5;
 		private Brush                blackBrush        = new SolidBrush(Color.Black);
 		private Pen                  blackPen          = new Pen(Color.Black, 1);
-		private int lastLVKillsSortColumn;
+		// Column 5 is the respawn order that the constructor sorts the kill list in.
+		private int lastLVKillsSortColumn = 5;
 		private string               HTML_TAIL       = "<br><br><a href='chatcmd:///start http://ddtools.example'>" + FULLNAME + " v" + VERSION + "</a>\">%TITLE%</a> created with " + SHORTNAME;
 		private Match                lootRE;
 		private readonly string      ChatHTMLHead    = "<html><body bgcolor=#000000 text=#ffffff link=#0000ff><font size=2>";
@@ -182,6 +183,7 @@ namespace AODD {
 			helpDlg      = new HelpDlg();
 			btnPause.BackColor = BTN_COLOR_PAUSE;
 			treeViewTeam.Nodes.Add("Your Team");
+			lastDragHoverNode = treeViewTeam.Nodes[0];
 			treeViewTeam.ExpandAll();
 			updateCharCombo();
 			AODD.Properties.Settings settings = new AODD.Properties.Settings();
@@ -307,9 +309,6 @@ namespace AODD {
 					data        = new Data(this,currentChar);
 					data.Paused = paused;
 					setStatus("Reset. Char is "+currentChar);
-					// The new reader is created while dataLock is held, so any line it delivers
-					// waits in parse() until the form state has been cleared.
-					cfr = new ContinousFileReader(AppSettings.getSetting(currentChar),this);
 					lstAllChars.Items.Clear();
 					listViewGlobal.Items.Clear();
 					listViewTeam.Items.Clear();
@@ -328,11 +327,16 @@ namespace AODD {
 					listViewChat.Items.Clear();
 					chatContent.Clear();
 					chatChanged.Clear();
+					currentChannel = "";
 					webBrowserChat.DocumentText = "";
 					webBrowserChat.Update();
 					treeViewLoot.Nodes.Clear();
 					listViewKills.Items.Clear();
 					tabControl.SelectedIndex = 0;
+					// The new reader is created once the form state is cleared, because its message
+					// about a log that cannot be opened repaints the window. dataLock is still
+					// held, so any line it delivers waits in parse().
+					cfr = new ContinousFileReader(AppSettings.getSetting(currentChar),this);
 				} finally {
 					Monitor.Exit(dataLock);
 				}
@@ -356,7 +360,10 @@ namespace AODD {
 					Thread.Sleep(1000);
 				}
 			} catch(Exception closed) {
-				throw closed;
+				// After exit() the form may be gone while Invoke still waits on it.
+				if(running) {
+					throw closed;
+				}
 			}
 		}
 
@@ -1323,12 +1330,11 @@ namespace AODD {
 		}
 
 		/// <summary>
-		/// Scrolls the read-only details box so the line at the bar's value is on top; the first
-		/// line (index 0) is left unscrolled.
+		/// Scrolls the read-only details box so the line at the bar's value is on top.
 		/// </summary>
 		private void vScrollBarDetail_Scroll(object sender, ScrollEventArgs e) {
 			int firstLine = richTextBoxDetails.GetFirstCharIndexFromLine(vScrollBarDetail.Value);
-			if(firstLine > 0) {
+			if(firstLine >= 0) {
 				richTextBoxDetails.SelectionStart = firstLine;
 				richTextBoxDetails.SelectionLength = 1;
 				richTextBoxDetails.ScrollToCaret();

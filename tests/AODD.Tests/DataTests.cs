@@ -101,6 +101,7 @@ namespace AODD.Tests {
 				Gui.Line("Your misses", "You tried to hit Leet with Burst, but missed!"),
 				Gui.Line("Other misses", "Leet tried to hit you, but missed!"),
 				Gui.Line("Other hit by other", "Leet absorbed 90 points of Projectile damage."),
+				Gui.Line("Other hit by other", "Bob hit Leet for 500 points of Fast Attack damage. Critical hit!"),
 				Gui.Line("System", "Attacking Leet..."),
 				Gui.Line("System", "You can loot these remains."));
 			string me = ch(data, "Me").getFullStatistic("Me");
@@ -112,6 +113,7 @@ namespace AODD.Tests {
 			Assert.Contains("Absorbed: 90, # 1", leet);
 			Assert.Contains("Missed hits at Me:\n\nNormal: 1 of 1 (100%)", leet);
 			Assert.Contains("Died under attack from Me: 1 times.", leet);
+			Assert.Contains("Critical:\n- Fast Attack: 500, # 1", ch(data, "Bob").getFullStatistic("Me"));
 			Gui.Close(form);
 		}
 
@@ -149,11 +151,14 @@ namespace AODD.Tests {
 			Data data = parse(form, "Me",
 				Gui.Line("Other hit by other", "Bob hit Leet for 1000 points of Projectile damage."),
 				Gui.Line("Other hit by other", "Fluffy hit Leet for 300 points of Melee damage."),
+				Gui.Line("Other hit by other", "Leet hit Bob for 200 points of Cold damage."),
 				Gui.Line("Other Pets", "Bob's pet, Fluffy: Attacking Leet."));
 			Character bob = ch(data, "Bob");
 			Assert.Same(bob, ch(data, "Fluffy").PetMaster);
 			bob.updatePets();
 			Assert.Equal("1,300", bob.getListEntry()[2]);
+			// The pet's damage dealt is no part of what Bob took.
+			Assert.Contains("Normal: 200, # 1, 100%", bob.getSummaryStatistic(Character.GOT_HIT));
 			// Another master for the same name leaves the pet to no one.
 			data.parse(Gui.Line("Other Pets", "Carl's pet, Fluffy: Attacking Leet."));
 			Assert.Null(ch(data, "Fluffy").PetMaster);
