@@ -225,7 +225,7 @@ namespace AODD {
                 string[] entry = new string[6];
                 entry[0] = name;
                 entry[1] = "0";
-                entry[2] = ((double) healedMe[1]).ToString("#,##0");
+                entry[2] = healedMe[1].ToString("#,##0");
                 entry[3] = ((float) healedMe[1] / totalHeal * 100).ToString("0.0") + " %";
                 entry[4] = ((float) healedMe[0] / healedMe[1] * 100 - 100).ToString("0.0") + " %";
                 entry[5] = lastChange.ToString();
@@ -244,7 +244,7 @@ namespace AODD {
                 string[] entry = new string[4];
                 entry[0] = name;
                 entry[1] = "0";
-                entry[2] = ((double) healedByMe).ToString("#,##0");
+                entry[2] = healedByMe.ToString("#,##0");
                 entry[3] = lastChange.ToString();
 
                 return entry;
@@ -271,7 +271,7 @@ namespace AODD {
         /// </summary>
         public int[] getDOT(byte type, out int curPos) {
             curPos = this.dotPosition;
-            return damageOverTime[(int) type];
+            return damageOverTime[type];
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace AODD {
         /// </summary>
         public int[] getDOTMinMax(byte type) {
             int[] copy = new int[MAX_DOT_POS];
-            Array.Copy(damageOverTime[(int)type],copy, MAX_DOT_POS);
+            Array.Copy(damageOverTime[type],copy, MAX_DOT_POS);
             Array.Sort(copy);
             int[] minMax = new int[2];
             minMax[0] = copy[0];
@@ -434,7 +434,7 @@ namespace AODD {
                 if (timeStamp != null) {
                     setActiveTime(Convert.ToInt32(timeStamp));
                 }
-            } catch (Exception ex) {
+            } catch (Exception) {
             }
             lastChange = DateTime.Now.Ticks;
         }
@@ -448,7 +448,7 @@ namespace AODD {
                     misses[GOT_HIT, MISS_SPECIAL] += 1;
                 }
                 misses[GOT_HIT, MISS_TOTAL] += 1;
-            } catch (Exception ex) {
+            } catch (Exception) {
             }
 
             lastChange = DateTime.Now.Ticks;

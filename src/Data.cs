@@ -135,8 +135,8 @@ namespace AODD {
                         if (details.Groups[7].Success) { //weapon is for example gauntlet or pistol shield
                             // The attacker is credited with dealt damage and the current character
                             // with damage taken. Names are created on first sight.
-                            getCharNew(details.Groups[3].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart((char[])null), details.Groups[8].Success);
-                            getCharNew(currentChar).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart((char[])null), details.Groups[8].Success);
+                            getCharNew(details.Groups[3].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart(), details.Groups[8].Success);
+                            getCharNew(currentChar).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart(), details.Groups[8].Success);
                         } else {
                             getCharNew(details.Groups[3].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[5].ToString(), false);
                             getCharNew(currentChar).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[5].ToString(), false);
@@ -176,8 +176,8 @@ namespace AODD {
                         // Same group layout as the incoming hit, shifted by one because there is
                         // no attacker group.
                         if (details.Groups[6].Success) { //weapon shown
-                            getCharNew(currentChar).addWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[6].ToString().TrimStart((char[])null), details.Groups[7].Success);
-                            getCharNew(details.Groups[4].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[6].ToString().TrimStart((char[])null), details.Groups[7].Success);
+                            getCharNew(currentChar).addWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[6].ToString().TrimStart(), details.Groups[7].Success);
+                            getCharNew(details.Groups[4].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[6].ToString().TrimStart(), details.Groups[7].Success);
                         } else { //no weapon shown
                             getCharNew(currentChar).addWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[3].ToString(), false);
                             getCharNew(details.Groups[4].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[5].ToString(), details.Groups[3].ToString(), false);
@@ -216,8 +216,8 @@ namespace AODD {
                     details = Regex.Match(splitResult[3], @"^(\d+)](\S[\x20\S]*?)('s (\w+) shield)? hit (\S[\x20\S]*) for (\d+) points of( \w[\x20\w]*)? damage.( Critical hit!)?$");
                     if (details.Success) {
                         if (details.Groups[7].Success) { // weapon shown (gaunt shield)
-                            getCharNew(details.Groups[2].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart((char[])null), details.Groups[8].Success);
-                            getCharNew(details.Groups[5].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart((char[])null), details.Groups[8].Success);
+                            getCharNew(details.Groups[2].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart(), details.Groups[8].Success);
+                            getCharNew(details.Groups[5].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[7].ToString().TrimStart(), details.Groups[8].Success);
                         } else { // no weapon shown
                             getCharNew(details.Groups[2].ToString()).addWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[4].ToString(), false);
                             getCharNew(details.Groups[5].ToString()).gotWpnDamage(details.Groups[1].ToString(), details.Groups[6].ToString(), details.Groups[4].ToString(), false);
@@ -285,9 +285,9 @@ namespace AODD {
                     // following line is paired with it.
                     if (details.Success) {
                         if (healedBy == "") {
-                            gotHealth[(int)HEAL_SELF] += Convert.ToInt32(details.Groups[2].ToString());
+                            gotHealth[HEAL_SELF] += Convert.ToInt32(details.Groups[2].ToString());
                         } else {
-                            gotHealth[(int)HEAL_REAL] += Convert.ToInt32(details.Groups[2].ToString());
+                            gotHealth[HEAL_REAL] += Convert.ToInt32(details.Groups[2].ToString());
                             getCharNew(healedBy).addHealedMe(HEAL_REAL, details.Groups[2].ToString());
                             healedBy = "";
                         }
@@ -301,7 +301,7 @@ namespace AODD {
                         healedBy = details.Groups[2].ToString();
                         // The cast amount goes into HEAL_CAST, which is kept apart from the total.
                         // It is used only to work out overheal against HEAL_REAL.
-                        gotHealth[(int)HEAL_CAST] += Convert.ToInt32(details.Groups[3].ToString());
+                        gotHealth[HEAL_CAST] += Convert.ToInt32(details.Groups[3].ToString());
                         getCharNew(healedBy).addHealedMe(HEAL_CAST, details.Groups[3].ToString());
                         lastChange = DateTime.Now.Ticks;
                     }
@@ -340,7 +340,7 @@ namespace AODD {
                     //2829608]-1]You drained 52 points of health from the target.
                     details = Regex.Match(splitResult[3], @"^(\d+)]You drained (\d+) points of health from the target.$");
                     if (details.Success) {
-                        gotHealth[(int)HEAL_DRAIN] += Convert.ToInt32(details.Groups[2].ToString());
+                        gotHealth[HEAL_DRAIN] += Convert.ToInt32(details.Groups[2].ToString());
                         break;
                     }
 
@@ -945,7 +945,7 @@ namespace AODD {
                 arr[0] = "Self healed (HD/Nano)";
                 arr[1] = "0";
                 arr[2] = gotHealth[HEAL_SELF].ToString("#,##0");
-                arr[3] = ((float)gotHealth[HEAL_SELF] / (float)getTotalHeal() * 100).ToString("0.0") + " %";
+                arr[3] = ((float)gotHealth[HEAL_SELF] / getTotalHeal() * 100).ToString("0.0") + " %";
                 arr[4] = "---";
                 arr[5] = this.lastChange.ToString();
                 return arr;
@@ -964,7 +964,7 @@ namespace AODD {
                 arr[0] = "Health drained";
                 arr[1] = "0";
                 arr[2] = gotHealth[HEAL_DRAIN].ToString("#,##0");
-                arr[3] = ((float)gotHealth[HEAL_DRAIN] / (float)getTotalHeal() * 100).ToString("0.0") + " %";
+                arr[3] = ((float)gotHealth[HEAL_DRAIN] / getTotalHeal() * 100).ToString("0.0") + " %";
                 arr[4] = "---";
                 arr[5] = this.lastChange.ToString();
                 return arr;
@@ -985,13 +985,13 @@ namespace AODD {
                 if (gotHealth[HEAL_REAL] > 0) {
                     // Overheal is cast divided by real, minus 100 percent. For example, 600
                     // announced and 500 received gives 600 / 500 * 100 - 100 = 20.0 % overheal.
-                    sb.Append(" (").Append(((float)gotHealth[HEAL_REAL] / (float)totalHeal * 100).ToString("#,##0.#")).Append(" % of total heal)")
-                        .Append(", ").Append(((float)gotHealth[HEAL_CAST] / (float)gotHealth[HEAL_REAL] * 100 - 100).ToString("0.0")).Append(" % overheal").Append("\n");
+                    sb.Append(" (").Append(((float)gotHealth[HEAL_REAL] / totalHeal * 100).ToString("#,##0.#")).Append(" % of total heal)")
+                        .Append(", ").Append(((float)gotHealth[HEAL_CAST] / gotHealth[HEAL_REAL] * 100 - 100).ToString("0.0")).Append(" % overheal").Append("\n");
                 } else {
                     sb.Append("\n");
                 }
-                sb.Append("Self healed: ").Append(gotHealth[HEAL_SELF].ToString("#,##0")).Append(" (").Append(((float)gotHealth[HEAL_SELF] / (float)totalHeal * 100).ToString("0.0")).Append(" % of total heal)").Append("\n");
-                sb.Append("Health drained: ").Append(gotHealth[HEAL_DRAIN].ToString("#,##0")).Append(" (").Append(((float)gotHealth[HEAL_DRAIN] / (float)totalHeal * 100).ToString("0.0")).Append(" % of total heal)").Append("\n");
+                sb.Append("Self healed: ").Append(gotHealth[HEAL_SELF].ToString("#,##0")).Append(" (").Append(((float)gotHealth[HEAL_SELF] / totalHeal * 100).ToString("0.0")).Append(" % of total heal)").Append("\n");
+                sb.Append("Health drained: ").Append(gotHealth[HEAL_DRAIN].ToString("#,##0")).Append(" (").Append(((float)gotHealth[HEAL_DRAIN] / totalHeal * 100).ToString("0.0")).Append(" % of total heal)").Append("\n");
             }
             sb.Append("\n");
             return sb.ToString();
