@@ -24,7 +24,7 @@ namespace AODD
             {
                // Flags 0 plays synchronously, so the caller blocks until the sound ends. Any
                // exception is swallowed so a bad file never stops the caller.
-               PlaySound(file, (IntPtr)0, 0);
+               PlaySound(file, IntPtr.Zero, 0);
             }
             catch (Exception)
             {

@@ -352,7 +352,7 @@ namespace AODD {
                         setSumDmg(hitType, dmg, 1);
                     } else if (pos < 18) {
                         setSumDmg(hitType, dmg, 3);
-                    } else if (pos < 20) {
+                    } else if (pos < HIT_NANO_CAST) {
                         setSumDmg(hitType, dmg, 5);
                     }
                 }

@@ -39,7 +39,7 @@ namespace AODD {
         /// zero. activeTime, paused, useCurrentTime and the parse timers are static, so every Data
         /// instance shares them.
         /// </summary>
-        private static TimeSpan activeTime = new TimeSpan(10000);
+        private static TimeSpan activeTime = new TimeSpan(TimeSpan.TicksPerMillisecond);
         private static DateTime lastStartTime = new DateTime();
         private static bool paused = true;
         private int credits;
@@ -76,7 +76,7 @@ namespace AODD {
             // These reset the shared static timing state for the new instance. The Paused setter
             // at the end then starts the live clock when useCurrentTime is set.
             useCurrentTime = false;
-            activeTime = new TimeSpan(10000);
+            activeTime = new TimeSpan(TimeSpan.TicksPerMillisecond);
 
             this.delCheckPets = new DelCheckPets(mainForm.checkNewPet);
             this.delVicinityCommand = new DelVicinityCommand(mainForm.handleVicinityCommand);
@@ -322,13 +322,13 @@ namespace AODD {
                     if (details.Success) {
                         // Aborting a timed logout resumes tracking. Both logout messages are
                         // checked before the paused test below, so they are handled while paused.
-                        handleVicinityCommand(3, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_CONT, null);
                         break;
                     }
                     //2829608]-1]Timed logout started. This will take 30 seconds.
                     details = Regex.Match(splitResult[3], @"^(\d+)]Timed logout started. This will take 30 seconds.$");
                     if (details.Success) {
-                        handleVicinityCommand(2, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_PAUSE, null);
                         break;
                     }
 
@@ -500,7 +500,7 @@ namespace AODD {
                     // Commands are obeyed only when the sender field equals the quoted current
                     // character, so other players typing dd_ commands nearby have no effect.
                     if (details.Success && splitResult[2] == "\"" + currentChar + "\"") {
-                        handleVicinityCommand(0, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_RANKING, null);
                         break;
                     }
 
@@ -511,9 +511,9 @@ namespace AODD {
                         // typed text is sent unchanged.
                         Character ch = getCharNull(details.Groups[2].ToString());
                         if (ch != null) {
-                            handleVicinityCommand(1, new String[] { ch.Name });
+                            handleVicinityCommand(MainForm.VIC_CMD_DETAILRANKING, new String[] { ch.Name });
                         } else {
-                            handleVicinityCommand(1, new String[] { details.Groups[2].ToString() });
+                            handleVicinityCommand(MainForm.VIC_CMD_DETAILRANKING, new String[] { details.Groups[2].ToString() });
                         }
                         break;
                     }
@@ -521,35 +521,35 @@ namespace AODD {
                     //2829608]-1]dd_pause
                     details = Regex.Match(splitResult[3], @"^(\d+)]dd_pause$");
                     if (details.Success && splitResult[2] == "\"" + currentChar + "\"") {
-                        handleVicinityCommand(2, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_PAUSE, null);
                         break;
                     }
 
                     //2829608]-1]dd_cont
                     details = Regex.Match(splitResult[3], @"^(\d+)]dd_cont$");
                     if (details.Success && splitResult[2] == "\"" + currentChar + "\"") {
-                        handleVicinityCommand(3, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_CONT, null);
                         break;
                     }
 
                     //2829608]-1]dd_reset
                     details = Regex.Match(splitResult[3], @"^(\d+)]dd_reset$");
                     if (details.Success && splitResult[2] == "\"" + currentChar + "\"") {
-                        handleVicinityCommand(4, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_RESET, null);
                         break;
                     }
 
                     //2829608]-1]Welcome to AnarchyOnline
                     details = Regex.Match(splitResult[3], @"^(\d+)]Welcome to AnarchyOnline$");
                     if (details.Success) {
-                        handleVicinityCommand(3, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_CONT, null);
                         break;
                     }
 
                     //2829608]-1]Greetings Citizens! The current time is
                     details = Regex.Match(splitResult[3], @"^(\d+)]Greetings Citizens!");
                     if (details.Success) {
-                        handleVicinityCommand(3, null);
+                        handleVicinityCommand(MainForm.VIC_CMD_CONT, null);
                         break;
                     }
 
@@ -1054,7 +1054,7 @@ namespace AODD {
         /// Milliseconds are turned into ticks at 10000 ticks per millisecond.
         /// </summary>
         public static void addParsingWaitTime(int millisecs) {
-            staticParseWaitTime += millisecs * 10000;
+            staticParseWaitTime += millisecs * TimeSpan.TicksPerMillisecond;
         }
 
         /// <summary>

@@ -332,7 +332,7 @@ namespace AODD {
 					webBrowserChat.Update();
 					treeViewLoot.Nodes.Clear();
 					listViewKills.Items.Clear();
-					tabControl.SelectedIndex = 0;
+					tabControl.SelectedIndex = GLOBAL_VIEW;
 					// The new reader is created once the form state is cleared, because its message
 					// about a log that cannot be opened repaints the window. dataLock is still
 					// held, so any line it delivers waits in parse().
