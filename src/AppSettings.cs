@@ -35,10 +35,10 @@ namespace AODD {
         /// never overwritten. Saving writes to the executable's own config file.
         /// </summary>
         public static bool addSetting(String key, String value) {
-            Configuration Cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            if (!Cfg.AppSettings.Settings.AllKeys.Contains(key)) {
-                Cfg.AppSettings.Settings.Add(key, value);
-                Cfg.Save(ConfigurationSaveMode.Modified);
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            if (!config.AppSettings.Settings.AllKeys.Contains(key)) {
+                config.AppSettings.Settings.Add(key, value);
+                config.Save(ConfigurationSaveMode.Modified);
                 // Without this refresh, getSetting would keep returning the values cached before
                 // the save.
                 ConfigurationManager.RefreshSection("appSettings");

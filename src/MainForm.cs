@@ -119,7 +119,7 @@ namespace AODD {
 		/// cancelled again.
 		/// </summary>
 		private bool                  callExit         = false;
-		private UpdateCallback uc;
+		private UpdateCallback updateCallback;
 		public  CheckNewPetCallback checkNewPetCallback;
 		public  VicinityCommandCallback vicinityCommandCallback;
 		public  UpdateLootCallback updateLootCallback;
@@ -211,7 +211,7 @@ namespace AODD {
 			updateLootCallback      = new UpdateLootCallback(doUpdateLoot);
 			updateChatCallback      = new UpdateChatCallback(doUpdateChat);
 			updateKillsCallback     = new UpdateKillsCallback(doUpdateKills);
-			uc = new UpdateCallback(DoUpdate);
+			updateCallback = new UpdateCallback(DoUpdate);
 			// Created here but only started in MainForm_Shown, so Invoke never targets a form
 			// without a window handle.
 			updateThread = new Thread(new ThreadStart(updateRunner));
@@ -239,8 +239,8 @@ namespace AODD {
 			// being saved back.
 			this.Location = new Point(settings.PosX,settings.PosY);
 			if(settings.CheckForUpdate) {
-				UpdateChecker uc = new UpdateChecker();
-				uc.check(VERSION);
+				UpdateChecker updateChecker = new UpdateChecker();
+				updateChecker.check(VERSION);
 			}
 		}
 		/// <summary>
@@ -356,7 +356,7 @@ namespace AODD {
 		private void updateRunner() {
 			try {
 				while(running) {
-					this.Invoke(this.uc);
+					this.Invoke(this.updateCallback);
 					Thread.Sleep(1000);
 				}
 			} catch(Exception closed) {
@@ -1307,9 +1307,9 @@ namespace AODD {
 			float step_h = HEIGHT / (MAX-MIN+1);
 			int[] DOT;
 			int item, x, y, pos, x_, y_;
-			Pen FORM;
+			Pen pen;
 			for(item = r; item >= 0; item--) {
-				FORM = new Pen(getColor(item + 1), 1);
+				pen = new Pen(getColor(item + 1), 1);
 				c = data.getCharNull(view.Items[item].SubItems[0].Text);
 				DOT = c.getDOT(sortType, out h);
 				// h marks the ring buffer start. Positions h, h+1, … modulo MAX_DOT_POS run from
@@ -1322,10 +1322,10 @@ namespace AODD {
 					y = DOT[index] - MIN;
 					int X  = (int)(step_w * pos);
 					int Y  = (int)(HEIGHT - (step_h * y));
-					g.DrawLine(FORM, x + 20 + LABEL_WIDTH, y_ + 10, X + 20 + LABEL_WIDTH, Y + 10);
+					g.DrawLine(pen, x + 20 + LABEL_WIDTH, y_ + 10, X + 20 + LABEL_WIDTH, Y + 10);
 					x = X; y_ = Y;
 				}
-				FORM.Dispose();
+				pen.Dispose();
 			}
 		}
 
@@ -1446,7 +1446,7 @@ namespace AODD {
 			} else {
 				sb.Append("Registered loot:<br><br>");
 			}
-			int csNode = sb.Length;
+			int header = sb.Length;
 			int idx  = 1;
 			int tplSize = HTML_HEAD.Length + HTML_TAIL.Length + 25;
 			bool first;
@@ -1461,9 +1461,9 @@ namespace AODD {
 					node = n.Nodes[" Deleted"];
 				}
 				if(node != null) {
-					foreach(TreeNode qlNode in node.Nodes) {
-						if(qlNode.Text != " Deleted") {
-							sbe.Append(" - ").Append(qlNode.Text).Append("<br>");
+					foreach(TreeNode itemNode in node.Nodes) {
+						if(itemNode.Text != " Deleted") {
+							sbe.Append(" - ").Append(itemNode.Text).Append("<br>");
 						}
 						if(sb.Length + tplSize + sbe.Length >= 1000) {
 							if(showDeleted) {
@@ -1478,7 +1478,7 @@ namespace AODD {
 									HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
 							    	+"\n/delay 2500\n/dd/"+filename+(++idx));
 							}
-							sb.Length = csNode;
+							sb.Length = header;
 							// If the page broke inside a character's items, the new page repeats
 							// that character's header so the items stay labelled.
 							if(!first) {
@@ -1523,7 +1523,7 @@ namespace AODD {
 				} else {
 					sb.Append("Registered loot:<br><br>");
 				}
-				int csNode = sb.Length;
+				int header = sb.Length;
 				int idx  = 1;
 				int tplSize = HTML_HEAD.Length + HTML_TAIL.Length + 25;
 				bool first;
@@ -1539,11 +1539,11 @@ namespace AODD {
 						node = n.Nodes[" Deleted"];
 					}
 					if(node != null) {
-						foreach(TreeNode qNode in node.Nodes) {
-							if(qNode.Text != " Deleted") {
-								sbe.Append(" - ").Append(qNode.Text).Append("<br>");
+						foreach(TreeNode itemNode in node.Nodes) {
+							if(itemNode.Text != " Deleted") {
+								sbe.Append(" - ").Append(itemNode.Text).Append("<br>");
 								if(showQLs) {
-									foreach(TreeNode qlNode in qNode.Nodes) {
+									foreach(TreeNode qlNode in itemNode.Nodes) {
 										sbe.Append("   - ").Append(qlNode.Text).Append("<br>");
 										if(sb.Length + tplSize + sbe.Length >= 800) {
 											if(showDeleted) {
@@ -1558,7 +1558,7 @@ namespace AODD {
 													HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")	
 											    			+"\n/delay 2500\n/dd/"+filename+(++idx));
 											}
-											sb.Length = csNode;
+											sb.Length = header;
 											if(!first) {
 												sb.Append("<font color=#40ff40>").Append(n.Text).Append("</font><br>");
 												if(showDeleted) {
@@ -1567,7 +1567,7 @@ namespace AODD {
 												// When the page broke inside QL lines, the item line
 												// is repeated so the QLs keep their item.
 												if(sbe.ToString().StartsWith("   - QL")) {
-													sb.Append(" - ").Append(qNode.Text).Append("<br>");
+													sb.Append(" - ").Append(itemNode.Text).Append("<br>");
 												}
 											}
 											sb.Append(sbe.ToString());														
@@ -1592,7 +1592,7 @@ namespace AODD {
 										HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
 								    		+"\n/delay 2500\n/dd/"+filename+(++idx));
 								}
-								sb.Length = csNode;
+								sb.Length = header;
 								if(!first) {
 									sb.Append("<font color=#40ff40>").Append(n.Text).Append("</font><br>");
 									if(showDeleted) {
