@@ -22,14 +22,14 @@ namespace AODD {
 			this.lblCharSelected = new System.Windows.Forms.Label();
 			this.splitContainerVertical = new System.Windows.Forms.SplitContainer();
 			this.splitContainerChars = new System.Windows.Forms.SplitContainer();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblAllChars = new System.Windows.Forms.Label();
 			this.lstAllChars = new System.Windows.Forms.ListBox();
 			this.treeViewTeam = new System.Windows.Forms.TreeView();
 			this.btnRemFromTeam = new System.Windows.Forms.Button();
 			this.btnAddToTeam = new System.Windows.Forms.Button();
-			this.label2 = new System.Windows.Forms.Label();
+			this.lblTeam = new System.Windows.Forms.Label();
 			this.tabControl = new System.Windows.Forms.TabControl();
-			this.tabPage1 = new System.Windows.Forms.TabPage();
+			this.tabPageGlobal = new System.Windows.Forms.TabPage();
 			this.splitContainerGlobal = new System.Windows.Forms.SplitContainer();
 			this.panelDiagramGlobal = new System.Windows.Forms.Panel();
 			this.listViewGlobal = new System.Windows.Forms.ListView();
@@ -39,7 +39,7 @@ namespace AODD {
 			this.columnHeaderDmgActMin = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderDmgTotalMin = new System.Windows.Forms.ColumnHeader();
 			this.columnLastChange = new System.Windows.Forms.ColumnHeader();
-			this.tabPage2 = new System.Windows.Forms.TabPage();
+			this.tabPageTeam = new System.Windows.Forms.TabPage();
 			this.splitContainerTeam = new System.Windows.Forms.SplitContainer();
 			this.panelDiagramTeam = new System.Windows.Forms.Panel();
 			this.listViewTeam = new System.Windows.Forms.ListView();
@@ -49,10 +49,10 @@ namespace AODD {
 			this.columnHeaderDmgActMinT = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderDmgTotalMinT = new System.Windows.Forms.ColumnHeader();
 			this.columnLastChangeT = new System.Windows.Forms.ColumnHeader();
-			this.tabPage3 = new System.Windows.Forms.TabPage();
+			this.tabPageDetail = new System.Windows.Forms.TabPage();
 			this.richTextBoxDetails = new System.Windows.Forms.RichTextBox();
 			this.vScrollBarDetail = new System.Windows.Forms.VScrollBar();
-			this.tabPage4 = new System.Windows.Forms.TabPage();
+			this.tabPageKills = new System.Windows.Forms.TabPage();
 			this.splitContainerKillStatistic = new System.Windows.Forms.SplitContainer();
 			this.richTextBoxKills = new System.Windows.Forms.RichTextBox();
 			this.listViewKills = new System.Windows.Forms.ListView();
@@ -69,29 +69,29 @@ namespace AODD {
 			this.setKillTimeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.newEntryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.deleteEntryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.tabPage6 = new System.Windows.Forms.TabPage();
+			this.tabPageGotHealth = new System.Windows.Forms.TabPage();
 			this.listViewGotHealth = new System.Windows.Forms.ListView();
-			this.ColumnHeaderNameGH = new System.Windows.Forms.ColumnHeader();
+			this.columnHeaderNameGH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderNrGH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderHealGH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderPercentGH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderOverHealGH = new System.Windows.Forms.ColumnHeader();
 			this.columnLastChangeGH = new System.Windows.Forms.ColumnHeader();
-			this.tabPage7 = new System.Windows.Forms.TabPage();
+			this.tabPageIHealed = new System.Windows.Forms.TabPage();
 			this.listViewIHealed = new System.Windows.Forms.ListView();
 			this.columnHeaderNameIH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderNrIH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderHealIH = new System.Windows.Forms.ColumnHeader();
 			this.columnHeaderLastChangeIH = new System.Windows.Forms.ColumnHeader();
-			this.tabPage5 = new System.Windows.Forms.TabPage();
+			this.tabPageLoot = new System.Windows.Forms.TabPage();
 			this.treeViewLoot = new System.Windows.Forms.TreeView();
-			this.tabPage8 = new System.Windows.Forms.TabPage();
-			this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+			this.tabPageChat = new System.Windows.Forms.TabPage();
+			this.splitContainerChat = new System.Windows.Forms.SplitContainer();
 			this.listViewChat = new System.Windows.Forms.ListView();
 			this.richTextBoxChat = new System.Windows.Forms.RichTextBox();
 			this.webBrowserChat = new System.Windows.Forms.WebBrowser();
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-			this.menuEinsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItemAddNewChar = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItemRemoveCurrentChar = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -116,27 +116,27 @@ namespace AODD {
 			this.splitContainerChars.Panel2.SuspendLayout();
 			this.splitContainerChars.SuspendLayout();
 			this.tabControl.SuspendLayout();
-			this.tabPage1.SuspendLayout();
+			this.tabPageGlobal.SuspendLayout();
 			this.splitContainerGlobal.Panel1.SuspendLayout();
 			this.splitContainerGlobal.Panel2.SuspendLayout();
 			this.splitContainerGlobal.SuspendLayout();
-			this.tabPage2.SuspendLayout();
+			this.tabPageTeam.SuspendLayout();
 			this.splitContainerTeam.Panel1.SuspendLayout();
 			this.splitContainerTeam.Panel2.SuspendLayout();
 			this.splitContainerTeam.SuspendLayout();
-			this.tabPage3.SuspendLayout();
-			this.tabPage4.SuspendLayout();
+			this.tabPageDetail.SuspendLayout();
+			this.tabPageKills.SuspendLayout();
 			this.splitContainerKillStatistic.Panel1.SuspendLayout();
 			this.splitContainerKillStatistic.Panel2.SuspendLayout();
 			this.splitContainerKillStatistic.SuspendLayout();
 			this.contextMenuStripKillStat.SuspendLayout();
-			this.tabPage6.SuspendLayout();
-			this.tabPage7.SuspendLayout();
-			this.tabPage5.SuspendLayout();
-			this.tabPage8.SuspendLayout();
-			this.splitContainer1.Panel1.SuspendLayout();
-			this.splitContainer1.Panel2.SuspendLayout();
-			this.splitContainer1.SuspendLayout();
+			this.tabPageGotHealth.SuspendLayout();
+			this.tabPageIHealed.SuspendLayout();
+			this.tabPageLoot.SuspendLayout();
+			this.tabPageChat.SuspendLayout();
+			this.splitContainerChat.Panel1.SuspendLayout();
+			this.splitContainerChat.Panel2.SuspendLayout();
+			this.splitContainerChat.SuspendLayout();
 			this.menuStrip1.SuspendLayout();
 			this.statusStrip1.SuspendLayout();
 			this.SuspendLayout();
@@ -258,24 +258,24 @@ namespace AODD {
 			this.splitContainerChars.Location = new System.Drawing.Point(0, 0);
 			this.splitContainerChars.Name = "splitContainerChars";
 			this.splitContainerChars.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.splitContainerChars.Panel1.Controls.Add(this.label1);
+			this.splitContainerChars.Panel1.Controls.Add(this.lblAllChars);
 			this.splitContainerChars.Panel1.Controls.Add(this.lstAllChars);
 			this.splitContainerChars.Panel2.Controls.Add(this.treeViewTeam);
 			this.splitContainerChars.Panel2.Controls.Add(this.btnRemFromTeam);
 			this.splitContainerChars.Panel2.Controls.Add(this.btnAddToTeam);
-			this.splitContainerChars.Panel2.Controls.Add(this.label2);
+			this.splitContainerChars.Panel2.Controls.Add(this.lblTeam);
 			this.splitContainerChars.Size = new System.Drawing.Size(324, 565);
 			this.splitContainerChars.SplitterDistance = 322;
 			this.splitContainerChars.TabIndex = 1;
 			// 
-			// label1
+			// lblAllChars
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(3, 3);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(98, 13);
-			this.label1.TabIndex = 1;
-			this.label1.Text = "All Damagedealers:";
+			this.lblAllChars.AutoSize = true;
+			this.lblAllChars.Location = new System.Drawing.Point(3, 3);
+			this.lblAllChars.Name = "lblAllChars";
+			this.lblAllChars.Size = new System.Drawing.Size(98, 13);
+			this.lblAllChars.TabIndex = 1;
+			this.lblAllChars.Text = "All Damagedealers:";
 			// 
 			// lstAllChars
 			// 
@@ -333,25 +333,25 @@ namespace AODD {
 			this.btnAddToTeam.UseVisualStyleBackColor = true;
 			this.btnAddToTeam.Click += new System.EventHandler(this.btnAddToTeam_Click);
 			// 
-			// label2
+			// lblTeam
 			// 
-			this.label2.AutoSize = true;
-			this.label2.Location = new System.Drawing.Point(3, 31);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(37, 13);
-			this.label2.TabIndex = 0;
-			this.label2.Text = "Team:";
+			this.lblTeam.AutoSize = true;
+			this.lblTeam.Location = new System.Drawing.Point(3, 31);
+			this.lblTeam.Name = "lblTeam";
+			this.lblTeam.Size = new System.Drawing.Size(37, 13);
+			this.lblTeam.TabIndex = 0;
+			this.lblTeam.Text = "Team:";
 			// 
 			// tabControl
 			// 
-			this.tabControl.Controls.Add(this.tabPage1);
-			this.tabControl.Controls.Add(this.tabPage2);
-			this.tabControl.Controls.Add(this.tabPage3);
-			this.tabControl.Controls.Add(this.tabPage4);
-			this.tabControl.Controls.Add(this.tabPage6);
-			this.tabControl.Controls.Add(this.tabPage7);
-			this.tabControl.Controls.Add(this.tabPage5);
-			this.tabControl.Controls.Add(this.tabPage8);
+			this.tabControl.Controls.Add(this.tabPageGlobal);
+			this.tabControl.Controls.Add(this.tabPageTeam);
+			this.tabControl.Controls.Add(this.tabPageDetail);
+			this.tabControl.Controls.Add(this.tabPageKills);
+			this.tabControl.Controls.Add(this.tabPageGotHealth);
+			this.tabControl.Controls.Add(this.tabPageIHealed);
+			this.tabControl.Controls.Add(this.tabPageLoot);
+			this.tabControl.Controls.Add(this.tabPageChat);
 			this.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tabControl.Location = new System.Drawing.Point(0, 0);
 			this.tabControl.Name = "tabControl";
@@ -359,16 +359,16 @@ namespace AODD {
 			this.tabControl.Size = new System.Drawing.Size(646, 565);
 			this.tabControl.TabIndex = 1;
 			// 
-			// tabPage1
+			// tabPageGlobal
 			// 
-			this.tabPage1.Controls.Add(this.splitContainerGlobal);
-			this.tabPage1.Location = new System.Drawing.Point(4, 22);
-			this.tabPage1.Name = "tabPage1";
-			this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage1.Size = new System.Drawing.Size(638, 539);
-			this.tabPage1.TabIndex = 0;
-			this.tabPage1.Text = "Global Statistic";
-			this.tabPage1.UseVisualStyleBackColor = true;
+			this.tabPageGlobal.Controls.Add(this.splitContainerGlobal);
+			this.tabPageGlobal.Location = new System.Drawing.Point(4, 22);
+			this.tabPageGlobal.Name = "tabPageGlobal";
+			this.tabPageGlobal.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageGlobal.Size = new System.Drawing.Size(638, 539);
+			this.tabPageGlobal.TabIndex = 0;
+			this.tabPageGlobal.Text = "Global Statistic";
+			this.tabPageGlobal.UseVisualStyleBackColor = true;
 			// 
 			// splitContainerGlobal
 			// 
@@ -448,16 +448,16 @@ namespace AODD {
 			this.columnLastChange.Text = "last change";
 			this.columnLastChange.Width = 0;
 			// 
-			// tabPage2
+			// tabPageTeam
 			// 
-			this.tabPage2.Controls.Add(this.splitContainerTeam);
-			this.tabPage2.Location = new System.Drawing.Point(4, 22);
-			this.tabPage2.Name = "tabPage2";
-			this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage2.Size = new System.Drawing.Size(638, 539);
-			this.tabPage2.TabIndex = 1;
-			this.tabPage2.Text = "Team Statistic";
-			this.tabPage2.UseVisualStyleBackColor = true;
+			this.tabPageTeam.Controls.Add(this.splitContainerTeam);
+			this.tabPageTeam.Location = new System.Drawing.Point(4, 22);
+			this.tabPageTeam.Name = "tabPageTeam";
+			this.tabPageTeam.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageTeam.Size = new System.Drawing.Size(638, 539);
+			this.tabPageTeam.TabIndex = 1;
+			this.tabPageTeam.Text = "Team Statistic";
+			this.tabPageTeam.UseVisualStyleBackColor = true;
 			// 
 			// splitContainerTeam
 			// 
@@ -537,17 +537,17 @@ namespace AODD {
 			this.columnLastChangeT.Text = "last change";
 			this.columnLastChangeT.Width = 0;
 			// 
-			// tabPage3
+			// tabPageDetail
 			// 
-			this.tabPage3.Controls.Add(this.richTextBoxDetails);
-			this.tabPage3.Controls.Add(this.vScrollBarDetail);
-			this.tabPage3.Location = new System.Drawing.Point(4, 22);
-			this.tabPage3.Name = "tabPage3";
-			this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage3.Size = new System.Drawing.Size(638, 539);
-			this.tabPage3.TabIndex = 2;
-			this.tabPage3.Text = "Detail Statistic";
-			this.tabPage3.UseVisualStyleBackColor = true;
+			this.tabPageDetail.Controls.Add(this.richTextBoxDetails);
+			this.tabPageDetail.Controls.Add(this.vScrollBarDetail);
+			this.tabPageDetail.Location = new System.Drawing.Point(4, 22);
+			this.tabPageDetail.Name = "tabPageDetail";
+			this.tabPageDetail.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageDetail.Size = new System.Drawing.Size(638, 539);
+			this.tabPageDetail.TabIndex = 2;
+			this.tabPageDetail.Text = "Detail Statistic";
+			this.tabPageDetail.UseVisualStyleBackColor = true;
 			// 
 			// richTextBoxDetails
 			// 
@@ -572,16 +572,16 @@ namespace AODD {
 			this.vScrollBarDetail.TabIndex = 1;
 			this.vScrollBarDetail.Scroll += new System.Windows.Forms.ScrollEventHandler(this.vScrollBarDetail_Scroll);
 			// 
-			// tabPage4
+			// tabPageKills
 			// 
-			this.tabPage4.Controls.Add(this.splitContainerKillStatistic);
-			this.tabPage4.Location = new System.Drawing.Point(4, 22);
-			this.tabPage4.Name = "tabPage4";
-			this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage4.Size = new System.Drawing.Size(638, 539);
-			this.tabPage4.TabIndex = 3;
-			this.tabPage4.Text = "Kill Statistic";
-			this.tabPage4.UseVisualStyleBackColor = true;
+			this.tabPageKills.Controls.Add(this.splitContainerKillStatistic);
+			this.tabPageKills.Location = new System.Drawing.Point(4, 22);
+			this.tabPageKills.Name = "tabPageKills";
+			this.tabPageKills.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageKills.Size = new System.Drawing.Size(638, 539);
+			this.tabPageKills.TabIndex = 3;
+			this.tabPageKills.Text = "Kill Statistic";
+			this.tabPageKills.UseVisualStyleBackColor = true;
 			// 
 			// splitContainerKillStatistic
 			// 
@@ -708,21 +708,21 @@ namespace AODD {
 			this.deleteEntryToolStripMenuItem.Text = "Delete entry";
 			this.deleteEntryToolStripMenuItem.Click += new System.EventHandler(this.deleteEntryToolStripMenuItem_Click);
 			// 
-			// tabPage6
+			// tabPageGotHealth
 			// 
-			this.tabPage6.Controls.Add(this.listViewGotHealth);
-			this.tabPage6.Location = new System.Drawing.Point(4, 22);
-			this.tabPage6.Name = "tabPage6";
-			this.tabPage6.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage6.Size = new System.Drawing.Size(638, 539);
-			this.tabPage6.TabIndex = 5;
-			this.tabPage6.Text = "Me Got Health";
-			this.tabPage6.UseVisualStyleBackColor = true;
+			this.tabPageGotHealth.Controls.Add(this.listViewGotHealth);
+			this.tabPageGotHealth.Location = new System.Drawing.Point(4, 22);
+			this.tabPageGotHealth.Name = "tabPageGotHealth";
+			this.tabPageGotHealth.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageGotHealth.Size = new System.Drawing.Size(638, 539);
+			this.tabPageGotHealth.TabIndex = 5;
+			this.tabPageGotHealth.Text = "Me Got Health";
+			this.tabPageGotHealth.UseVisualStyleBackColor = true;
 			// 
 			// listViewGotHealth
 			// 
 			this.listViewGotHealth.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-			this.ColumnHeaderNameGH,
+			this.columnHeaderNameGH,
 			this.columnHeaderNrGH,
 			this.columnHeaderHealGH,
 			this.columnHeaderPercentGH,
@@ -738,11 +738,11 @@ namespace AODD {
 			this.listViewGotHealth.View = System.Windows.Forms.View.Details;
 			this.listViewGotHealth.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listViewGotHealth_ColumnClick);
 			// 
-			// ColumnHeaderNameGH
+			// columnHeaderNameGH
 			// 
-			this.ColumnHeaderNameGH.DisplayIndex = 1;
-			this.ColumnHeaderNameGH.Text = "Name";
-			this.ColumnHeaderNameGH.Width = 200;
+			this.columnHeaderNameGH.DisplayIndex = 1;
+			this.columnHeaderNameGH.Text = "Name";
+			this.columnHeaderNameGH.Width = 200;
 			// 
 			// columnHeaderNrGH
 			// 
@@ -774,16 +774,16 @@ namespace AODD {
 			this.columnLastChangeGH.Text = "last change";
 			this.columnLastChangeGH.Width = 0;
 			// 
-			// tabPage7
+			// tabPageIHealed
 			// 
-			this.tabPage7.Controls.Add(this.listViewIHealed);
-			this.tabPage7.Location = new System.Drawing.Point(4, 22);
-			this.tabPage7.Name = "tabPage7";
-			this.tabPage7.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage7.Size = new System.Drawing.Size(638, 539);
-			this.tabPage7.TabIndex = 6;
-			this.tabPage7.Text = "I Healed";
-			this.tabPage7.UseVisualStyleBackColor = true;
+			this.tabPageIHealed.Controls.Add(this.listViewIHealed);
+			this.tabPageIHealed.Location = new System.Drawing.Point(4, 22);
+			this.tabPageIHealed.Name = "tabPageIHealed";
+			this.tabPageIHealed.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageIHealed.Size = new System.Drawing.Size(638, 539);
+			this.tabPageIHealed.TabIndex = 6;
+			this.tabPageIHealed.Text = "I Healed";
+			this.tabPageIHealed.UseVisualStyleBackColor = true;
 			// 
 			// listViewIHealed
 			// 
@@ -825,16 +825,16 @@ namespace AODD {
 			this.columnHeaderLastChangeIH.Text = "last change";
 			this.columnHeaderLastChangeIH.Width = 0;
 			// 
-			// tabPage5
+			// tabPageLoot
 			// 
-			this.tabPage5.Controls.Add(this.treeViewLoot);
-			this.tabPage5.Location = new System.Drawing.Point(4, 22);
-			this.tabPage5.Name = "tabPage5";
-			this.tabPage5.Padding = new System.Windows.Forms.Padding(3);
-			this.tabPage5.Size = new System.Drawing.Size(638, 539);
-			this.tabPage5.TabIndex = 7;
-			this.tabPage5.Text = "Loot";
-			this.tabPage5.UseVisualStyleBackColor = true;
+			this.tabPageLoot.Controls.Add(this.treeViewLoot);
+			this.tabPageLoot.Location = new System.Drawing.Point(4, 22);
+			this.tabPageLoot.Name = "tabPageLoot";
+			this.tabPageLoot.Padding = new System.Windows.Forms.Padding(3);
+			this.tabPageLoot.Size = new System.Drawing.Size(638, 539);
+			this.tabPageLoot.TabIndex = 7;
+			this.tabPageLoot.Text = "Loot";
+			this.tabPageLoot.UseVisualStyleBackColor = true;
 			// 
 			// treeViewLoot
 			// 
@@ -845,28 +845,28 @@ namespace AODD {
 			this.treeViewLoot.TabIndex = 0;
 			this.treeViewLoot.NodeMouseDoubleClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(this.treeViewLoot_NodeMouseDoubleClick);
 			// 
-			// tabPage8
+			// tabPageChat
 			// 
-			this.tabPage8.Controls.Add(this.splitContainer1);
-			this.tabPage8.Location = new System.Drawing.Point(4, 22);
-			this.tabPage8.Name = "tabPage8";
-			this.tabPage8.Size = new System.Drawing.Size(638, 539);
-			this.tabPage8.TabIndex = 8;
-			this.tabPage8.Text = "Chat";
-			this.tabPage8.UseVisualStyleBackColor = true;
+			this.tabPageChat.Controls.Add(this.splitContainerChat);
+			this.tabPageChat.Location = new System.Drawing.Point(4, 22);
+			this.tabPageChat.Name = "tabPageChat";
+			this.tabPageChat.Size = new System.Drawing.Size(638, 539);
+			this.tabPageChat.TabIndex = 8;
+			this.tabPageChat.Text = "Chat";
+			this.tabPageChat.UseVisualStyleBackColor = true;
 			// 
-			// splitContainer1
+			// splitContainerChat
 			// 
-			this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.splitContainer1.Location = new System.Drawing.Point(0, 0);
-			this.splitContainer1.Name = "splitContainer1";
-			this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.splitContainer1.Panel1.Controls.Add(this.listViewChat);
-			this.splitContainer1.Panel2.Controls.Add(this.richTextBoxChat);
-			this.splitContainer1.Panel2.Controls.Add(this.webBrowserChat);
-			this.splitContainer1.Size = new System.Drawing.Size(638, 539);
-			this.splitContainer1.SplitterDistance = 109;
-			this.splitContainer1.TabIndex = 5;
+			this.splitContainerChat.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.splitContainerChat.Location = new System.Drawing.Point(0, 0);
+			this.splitContainerChat.Name = "splitContainerChat";
+			this.splitContainerChat.Orientation = System.Windows.Forms.Orientation.Horizontal;
+			this.splitContainerChat.Panel1.Controls.Add(this.listViewChat);
+			this.splitContainerChat.Panel2.Controls.Add(this.richTextBoxChat);
+			this.splitContainerChat.Panel2.Controls.Add(this.webBrowserChat);
+			this.splitContainerChat.Size = new System.Drawing.Size(638, 539);
+			this.splitContainerChat.SplitterDistance = 109;
+			this.splitContainerChat.TabIndex = 5;
 			// 
 			// listViewChat
 			// 
@@ -907,7 +907,7 @@ namespace AODD {
 			// menuStrip1
 			// 
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.menuEinsToolStripMenuItem,
+			this.fileToolStripMenuItem,
 			this.helpToolStripMenuItem,
 			this.curTimeToolStripMenuItem});
 			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
@@ -916,18 +916,18 @@ namespace AODD {
 			this.menuStrip1.TabIndex = 2;
 			this.menuStrip1.Text = "menuStrip1";
 			// 
-			// menuEinsToolStripMenuItem
+			// fileToolStripMenuItem
 			// 
-			this.menuEinsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.toolStripMenuItemAddNewChar,
 			this.toolStripMenuItemRemoveCurrentChar,
 			this.toolStripSeparator1,
 			this.toolStripMenuItemSettings,
 			this.toolStripSeparator2,
 			this.toolStripMenuItemExit});
-			this.menuEinsToolStripMenuItem.Name = "menuEinsToolStripMenuItem";
-			this.menuEinsToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
-			this.menuEinsToolStripMenuItem.Text = "File";
+			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+			this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
+			this.fileToolStripMenuItem.Text = "File";
 			// 
 			// toolStripMenuItemAddNewChar
 			// 
@@ -1045,27 +1045,27 @@ namespace AODD {
 			this.splitContainerChars.Panel2.PerformLayout();
 			this.splitContainerChars.ResumeLayout(false);
 			this.tabControl.ResumeLayout(false);
-			this.tabPage1.ResumeLayout(false);
+			this.tabPageGlobal.ResumeLayout(false);
 			this.splitContainerGlobal.Panel1.ResumeLayout(false);
 			this.splitContainerGlobal.Panel2.ResumeLayout(false);
 			this.splitContainerGlobal.ResumeLayout(false);
-			this.tabPage2.ResumeLayout(false);
+			this.tabPageTeam.ResumeLayout(false);
 			this.splitContainerTeam.Panel1.ResumeLayout(false);
 			this.splitContainerTeam.Panel2.ResumeLayout(false);
 			this.splitContainerTeam.ResumeLayout(false);
-			this.tabPage3.ResumeLayout(false);
-			this.tabPage4.ResumeLayout(false);
+			this.tabPageDetail.ResumeLayout(false);
+			this.tabPageKills.ResumeLayout(false);
 			this.splitContainerKillStatistic.Panel1.ResumeLayout(false);
 			this.splitContainerKillStatistic.Panel2.ResumeLayout(false);
 			this.splitContainerKillStatistic.ResumeLayout(false);
 			this.contextMenuStripKillStat.ResumeLayout(false);
-			this.tabPage6.ResumeLayout(false);
-			this.tabPage7.ResumeLayout(false);
-			this.tabPage5.ResumeLayout(false);
-			this.tabPage8.ResumeLayout(false);
-			this.splitContainer1.Panel1.ResumeLayout(false);
-			this.splitContainer1.Panel2.ResumeLayout(false);
-			this.splitContainer1.ResumeLayout(false);
+			this.tabPageGotHealth.ResumeLayout(false);
+			this.tabPageIHealed.ResumeLayout(false);
+			this.tabPageLoot.ResumeLayout(false);
+			this.tabPageChat.ResumeLayout(false);
+			this.splitContainerChat.Panel1.ResumeLayout(false);
+			this.splitContainerChat.Panel2.ResumeLayout(false);
+			this.splitContainerChat.ResumeLayout(false);
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
 			this.statusStrip1.ResumeLayout(false);
@@ -1079,7 +1079,7 @@ namespace AODD {
 		private System.Windows.Forms.ComboBox comChars;
 		private System.Windows.Forms.Button btnReset;
 		private System.Windows.Forms.MenuStrip menuStrip1;
-		private System.Windows.Forms.ToolStripMenuItem menuEinsToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemExit;
 		private System.Windows.Forms.SplitContainer splitContainerVertical;
 		private System.Windows.Forms.ListBox lstAllChars;
@@ -1089,15 +1089,15 @@ namespace AODD {
 		private System.Windows.Forms.Button btnDetailReport;
 		private System.Windows.Forms.CheckBox cbxReadLogFromStart;
 		private System.Windows.Forms.SplitContainer splitContainerChars;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblAllChars;
 		private System.Windows.Forms.Button btnRemFromTeam;
 		private System.Windows.Forms.Button btnAddToTeam;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label lblTeam;
 		private System.Windows.Forms.TreeView treeViewTeam;
 		private System.Windows.Forms.TabControl tabControl;
-		private System.Windows.Forms.TabPage tabPage1;
-		private System.Windows.Forms.TabPage tabPage2;
-		private System.Windows.Forms.TabPage tabPage3;
+		private System.Windows.Forms.TabPage tabPageGlobal;
+		private System.Windows.Forms.TabPage tabPageTeam;
+		private System.Windows.Forms.TabPage tabPageDetail;
 		private System.Windows.Forms.ListView listViewGlobal;
 		private System.Windows.Forms.ColumnHeader columnHeaderName;
 		private System.Windows.Forms.ColumnHeader columnHeaderDmgSum;
@@ -1115,7 +1115,7 @@ namespace AODD {
 		private System.Windows.Forms.Button buttonGlobalReport;
 		private System.Windows.Forms.ColumnHeader columnHeaderDmgTotalMin;
 		private System.Windows.Forms.ColumnHeader columnHeaderDmgTotalMinT;
-		private System.Windows.Forms.TabPage tabPage4;
+		private System.Windows.Forms.TabPage tabPageKills;
 		private System.Windows.Forms.RichTextBox richTextBoxKills;
 		private System.Windows.Forms.Button btnPause;
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemAddNewChar;
@@ -1130,10 +1130,10 @@ namespace AODD {
 		private System.Windows.Forms.Panel panelDiagramTeam;
 		private System.Windows.Forms.Label lblTotalTime;
 		private System.Windows.Forms.VScrollBar vScrollBarDetail;
-		private System.Windows.Forms.TabPage tabPage6;
+		private System.Windows.Forms.TabPage tabPageGotHealth;
 		private System.Windows.Forms.ListView listViewGotHealth;
-		private System.Windows.Forms.ColumnHeader ColumnHeaderNameGH;
-		private System.Windows.Forms.TabPage tabPage7;
+		private System.Windows.Forms.ColumnHeader columnHeaderNameGH;
+		private System.Windows.Forms.TabPage tabPageIHealed;
 		private System.Windows.Forms.ColumnHeader columnHeaderHealGH;
 		private System.Windows.Forms.ColumnHeader columnHeaderPercentGH;
 		private System.Windows.Forms.ColumnHeader columnHeaderOverHealGH;
@@ -1142,10 +1142,10 @@ namespace AODD {
 		private System.Windows.Forms.ColumnHeader columnHeaderNameIH;
 		private System.Windows.Forms.ColumnHeader columnHeaderNrIH;
 		private System.Windows.Forms.ColumnHeader columnHeaderHealIH;
-		private System.Windows.Forms.TabPage tabPage5;
+		private System.Windows.Forms.TabPage tabPageLoot;
 		private System.Windows.Forms.TreeView treeViewLoot;
 		private System.Windows.Forms.ToolStripMenuItem curTimeToolStripMenuItem;
-		private System.Windows.Forms.TabPage tabPage8;
+		private System.Windows.Forms.TabPage tabPageChat;
 		private System.Windows.Forms.SplitContainer splitContainerKillStatistic;
 		private System.Windows.Forms.ListView listViewKills;
 		private System.Windows.Forms.ColumnHeader columnHeaderMob;
@@ -1168,6 +1168,6 @@ namespace AODD {
 		private System.Windows.Forms.WebBrowser webBrowserChat;
 		private System.Windows.Forms.ListView listViewChat;
 		private System.Windows.Forms.RichTextBox richTextBoxChat;
-		private System.Windows.Forms.SplitContainer splitContainer1;
+		private System.Windows.Forms.SplitContainer splitContainerChat;
 	}
 }

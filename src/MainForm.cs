@@ -174,7 +174,7 @@ namespace AODD {
 
 		public MainForm() {
 			InitializeComponent();
-			tabControl.TabPages.Remove(tabPage8);
+			tabControl.TabPages.Remove(tabPageChat);
 			this.Text = FULLNAME + " v" + VERSION;
 			chatContent = new Dictionary<string,StringBuilder>();
 			chatChanged = new Dictionary<string, bool>();
