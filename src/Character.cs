@@ -718,13 +718,11 @@ namespace AODD {
 
             appendMissInfo(sb, sumDmg, hitType, 4, ""); // Nanobots
 
-            int nanoTotal;
-
             appendMissInfo(sb, wpnDmg, hitType, HIT_PERKS, ""); // Perks
 
             // Nano attempts are the successful casts plus those countered or interrupted. Both
             // percentages share this total.
-            nanoTotal = wpnDmg[hitType, CNT, HIT_NANO_CAST] + misses[hitType, MISS_NANO_C] + misses[hitType, MISS_NANO_I];
+            int nanoTotal = wpnDmg[hitType, CNT, HIT_NANO_CAST] + misses[hitType, MISS_NANO_C] + misses[hitType, MISS_NANO_I];
 
             if (misses[hitType, MISS_NANO_C] > 0) {
                 sb.Append(outputMissTypes[MISS_NANO_C]).Append(": ").Append(misses[hitType, MISS_NANO_C].ToString("#,##0")).Append(" of ").Append(nanoTotal.ToString("#,##0"))

@@ -411,7 +411,6 @@ namespace AODD {
 						listViewTeam.BeginUpdate();
 						listViewGotHealth.BeginUpdate();
 						listViewIHealed.BeginUpdate();
-						Character              selChar   = (Character)lstAllChars.SelectedItem;
 						int                    totalHeal = data.getTotalHeal();
 						string[]               item;
 						foreach(Character c in data.getChars()) {
@@ -565,10 +564,6 @@ namespace AODD {
 				lockErrorCount = 0;
 				updateCount++;
 				try {
-					SCROLLINFO sc;
-					sc = new SCROLLINFO();
-					sc.cbSize = Marshal.SizeOf(sc);
-					sc.fMask = SIF_ALL;
 					richTextBoxChat.Text = getChatContent(currentChannel).ToString();
 					richTextBoxChat.Invalidate();
 					chatChanged[currentChannel] = false;
@@ -940,11 +935,11 @@ namespace AODD {
 					// chaining with /delay, which caps one automatic run at five pages.
 					if(idx % 5 == 0) {
 						saveScript(filename+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")")
 					    	+"\n/delay 1000\n/text To continue type: /dd/"+filename+(++idx));
 					} else {
 						saveScript(filename+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")")
 					    	+"\n/delay 2500\n/dd/"+filename+(++idx));
 					}
 					// After the pre-decrement, to is the last entry saved, so the new page starts
@@ -960,7 +955,7 @@ namespace AODD {
 			}
 			// The final page has no continuation, and the bare filename script just starts page 1.
 			saveScript(filename+idx,
-				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")"));
+				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")"));
 			saveScript(filename,
 				"/dd/"+filename+"1");
 		}
@@ -998,11 +993,11 @@ namespace AODD {
 						}
 						if(idx % 5 == 0) {
 							saveScript(filename+idx,
-								HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")")
+								HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")")
 						    	+"\n/delay 1000\n/text To continue type: /dd/"+filename+(++idx));
 						} else {
 							saveScript(filename+idx,
-								HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")")
+								HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")")
 						    	+"\n/delay 2500\n/dd/"+filename+(++idx));
 						}
 						from = to + 1;
@@ -1016,7 +1011,7 @@ namespace AODD {
 				}
 			}
 			saveScript(filename+idx,
-				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(from)+"-"+((--to))+")"));
+				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+from+"-"+(--to)+")"));
 			saveScript(filename,
 				"/dd/"+filename+"1");
 		}
@@ -1041,11 +1036,11 @@ namespace AODD {
 				if(sb.Length + tplSize + sbe.Length >= 1000) {
 					if(idx % 5 == 0) {
 						saveScript("ksdet"+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+(idx)+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+idx+")")
 					    	+"\n/delay 1000\n/text To continue type: /dd/ksdet"+(++idx));
 					} else {
 						saveScript("ksdet"+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+(idx)+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+idx+")")
 					    	+"\n/delay 2500\n/dd/ksdet"+(++idx));
 					}
 					sb.Length = header;
@@ -1062,11 +1057,11 @@ namespace AODD {
 				if(sb.Length + tplSize + sbe.Length >= 1000) {
 					if(idx % 5 == 0) {
 						saveScript("ksdet"+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+(idx)+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+idx+")")
 					    	+"\n/delay 1000\n/text To continue type: /dd/ksdet"+(++idx));
 					} else {
 						saveScript("ksdet"+idx,
-							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+(idx)+")")
+							HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+idx+")")
 					    	+"\n/delay 2500\n/dd/ksdet"+(++idx));
 					}
 					sb.Length = header;
@@ -1076,7 +1071,7 @@ namespace AODD {
 				}
 			}
 			saveScript("ksdet"+idx,
-				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+(idx)+")"));
+				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%","Detailed kill statistics for "+currentChar+" ("+idx+")"));
 			saveScript("ksdet","/dd/ksdet1");
 			SortLVKills(this.lastLVKillsSortColumn);
 		}
@@ -1290,8 +1285,7 @@ namespace AODD {
 				}
 			}
 			g.Clear(Color.White);
-			SizeF sf = g.MeasureString(MAX.ToString("#,##0"),Control.DefaultFont);
-			float LABEL_WIDTH = sf.Width;
+			float LABEL_WIDTH = g.MeasureString(MAX.ToString("#,##0"),Control.DefaultFont).Width;
 			float LABEL_WIDTH_MIN = g.MeasureString(MIN.ToString("#,##0"),Control.DefaultFont).Width;
 			float LABEL_HEIGHT = 20;
 			float HEIGHT = g.VisibleClipBounds.Height - LABEL_HEIGHT;
@@ -1471,11 +1465,11 @@ namespace AODD {
 							}
 							if(idx % 5 == 0) {
 								saveScript(filename+idx,
-									HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
+									HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")
 							    	+"\n/delay 1000\n/text To continue type: /dd/"+filename+(++idx));
 							} else {
 								saveScript(filename+idx,
-									HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
+									HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")
 							    	+"\n/delay 2500\n/dd/"+filename+(++idx));
 							}
 							sb.Length = header;
@@ -1497,7 +1491,7 @@ namespace AODD {
 				}
 			}
 			saveScript(filename+idx,
-				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")"));
+				HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")"));
 			saveScript(filename,
 				"/dd/"+filename+"1");
 		}
@@ -1551,11 +1545,11 @@ namespace AODD {
 											}
 											if(idx % 5 == 0) {
 												saveScript(filename+idx,
-													HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
+													HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")
 											    			+"\n/delay 1000\n/text To continue type: /dd/"+filename+(++idx));
 											} else {
 												saveScript(filename+idx,
-													HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")	
+													HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")	
 											    			+"\n/delay 2500\n/dd/"+filename+(++idx));
 											}
 											sb.Length = header;
@@ -1585,11 +1579,11 @@ namespace AODD {
 								}
 								if(idx % 5 == 0) {
 									saveScript(filename+idx,
-										HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
+										HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")
 								    		+"\n/delay 1000\n/text To continue type: /dd/"+filename+(++idx));
 								} else {
 									saveScript(filename+idx,
-										HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")")
+										HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")")
 								    		+"\n/delay 2500\n/dd/"+filename+(++idx));
 								}
 								sb.Length = header;
@@ -1609,7 +1603,7 @@ namespace AODD {
 					}
 				}
 				saveScript(filename+idx,
-					HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+(idx)+")"));
+					HTML_HEAD+sb.ToString()+HTML_TAIL.Replace("%TITLE%",description+" ("+idx+")"));
 				saveScript(filename,
 					"/dd/"+filename+"1");
 			}
