@@ -39,8 +39,8 @@ namespace AODD {
             if (!config.AppSettings.Settings.AllKeys.Contains(key)) {
                 config.AppSettings.Settings.Add(key, value);
                 config.Save(ConfigurationSaveMode.Modified);
-                // Without this refresh, getSetting would keep returning the values cached before
-                // the save.
+                // Without this refresh, ConfigurationManager.AppSettings (showAppSettings) would
+                // keep returning the values cached before the save; getSetting reads the file.
                 ConfigurationManager.RefreshSection("appSettings");
                 return true;
             }

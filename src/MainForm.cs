@@ -1191,8 +1191,8 @@ namespace AODD {
 		}
 
 		/// <summary>
-		/// Removes the character's appSettings entry from the exe config and reloads the section so
-		/// the combo box no longer lists it.
+		/// Removes the character's appSettings entry from the exe config; the combo box, which reads
+		/// the file, then no longer lists it.
 		/// </summary>
 		private void toolStripMenuItemRemoveCurrentChar_Click(object sender, EventArgs e) {
 			Configuration config =
